@@ -61,7 +61,7 @@ public class BallController : MonoBehaviour {
 				referee.GoalAgainstPlayer();
 			else
 				referee.GoalAgainstEnemy();
-			other.enabled = false;
+			collider.enabled = false;
 		}
 	}
 	

@@ -76,7 +76,7 @@ public class Referee : MonoBehaviour {
 			int seconds = (int)matchClock % 60;
 			timeMesh.text = "" + TwoDigits(minutes) + ":" + TwoDigits(seconds);
 		}
-		if(matchClock >= 90*60){
+		if(matchClock >= 90*60 && !matchEnded){
 			matchClock = 90*60;
 			timeMesh.text = "90:00";
 			StartCoroutine(EndMatch());

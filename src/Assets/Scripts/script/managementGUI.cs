@@ -18,7 +18,7 @@ public class ManagementGUI : MonoBehaviour {
 	public Rect rectPlayer4;
 	
 
-	public void start () {
+	public void Start () {
 		
 		rectBack.x = rectBack.x * sWidth;
 		rectBack.y = rectBack.y * sHeight;
@@ -58,7 +58,7 @@ public class ManagementGUI : MonoBehaviour {
 			GUI.skin = gSkin;
 		
 		if (GUI.Button(rectBack,"Back"))
-			Application.LoadLevel("Menu");
+			Application.LoadLevel("MainMenu");
 		
 		if (GUI.Button(rectNext,"Next Match"))
 			Application.LoadLevel("partido");

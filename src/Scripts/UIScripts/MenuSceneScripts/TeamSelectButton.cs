@@ -13,7 +13,7 @@ public class TeamSelectButton : MonoBehaviour {
 	}
 	public void OnClick(){
 		// send message to choose button
-		transform.parent.SendMessage ("Clicked", gameObject.name, SendMessageOptions.DontRequireReceiver);
+		transform.parent.SendMessage ("Clicked", gameObject, SendMessageOptions.DontRequireReceiver);
 	}
 	//Init values
     public void Main () {

@@ -12,13 +12,13 @@ public class TeamSelectParent : MonoBehaviour {
 		selectedTeam = (highlighted.GetComponent(typeof(TeamSelectButton)) as TeamSelectButton).thisTeam;
 	}
 	
-	public void Clicked(GameObject button, Team data){
+	public void Clicked(GameObject button){
 		// if a team is clicked move highlight to the clicked team
 		// only moves if another team was clicked
 		if (highlighted != button){
 			highlight.transform.position = button.transform.position + Vector3.forward;
 			highlighted = button;
-			selectedTeam = data;
+			selectedTeam = (button.GetComponent(typeof(TeamSelectButton)) as TeamSelectButton).thisTeam;
 		}
 	}
 	
