@@ -204,7 +204,6 @@ public class GameTests {
 	public void TheSuperShotNeedsItsChargesAndKicksItselfAtTheTimeOut() {
 		StartMatch();
 		SuperShotButton shot = Get<SuperShotButton>("SuperShot");
-		shot.Awake();
 		Tap("SuperShot");
 		Assert.True(Referee.gameIsActive);
 		for (int n = 0; n < shot.kickChargesNeeded; n++) shot.AddCharge();
