@@ -78,12 +78,12 @@ public static class Scenes {
 		controller.whistleSound = Sound("Whistle", "whistle", ball.transform);
 		controller.kickSound = Sound("Kick", "kick", ball.transform);
 
-		referee.namePlayerMesh = Label("Name Player", -6, 5, 0, "", null).GetComponent(typeof(TextMesh)) as TextMesh;
-		referee.scorePlayerMesh = Label("Score Player", -2, 5, 0, "0", null).GetComponent(typeof(TextMesh)) as TextMesh;
-		referee.timeMesh = Label("Clock", 0, 5, 0, "00:00", null).GetComponent(typeof(TextMesh)) as TextMesh;
-		referee.scoreEnemyMesh = Label("Score CPU", 2, 5, 0, "0", null).GetComponent(typeof(TextMesh)) as TextMesh;
-		referee.nameEnemyMesh = Label("Name CPU", 6, 5, 0, "", null).GetComponent(typeof(TextMesh)) as TextMesh;
-		referee.endText = Label("End Text", 0, 2, 0, "", null).GetComponent(typeof(TextMesh)) as TextMesh;
+		referee.namePlayerMesh = Text("Name Player", -6, 5, 0, "");
+		referee.scorePlayerMesh = Text("Score Player", -2, 5, 0, "0");
+		referee.timeMesh = Text("Clock", 0, 5, 0, "00:00");
+		referee.scoreEnemyMesh = Text("Score CPU", 2, 5, 0, "0");
+		referee.nameEnemyMesh = Text("Name CPU", 6, 5, 0, "");
+		referee.endText = Text("End Text", 0, 2, 0, "");
 		referee.confeti = Make("Confeti", 0, 0, 0).AddComponent<ParticleSystem>();
 		referee.goalObject = GameObject.Find("Goal");
 		referee.goalPrefab = Make("Goal Marks", 0, 0, 0);
@@ -139,7 +139,7 @@ public static class Scenes {
 		controller.kickSound = Sound("Kick", "kick", ball.transform);
 		GameObject button = Button("Tutorial Button", 7.5f, -5, 3, "Next", null);
 		TutorialButton tutorial = button.AddComponent<TutorialButton>();
-		tutorial.tutText = Label("Tutorial Text", 0, 5, 0, "", null).GetComponent(typeof(TextMesh)) as TextMesh;
+		tutorial.tutText = Text("Tutorial Text", 0, 5, 0, "");
 		tutorial.butText = button.GetComponent(typeof(TextMesh)) as TextMesh;
 		tutorial.steps = new[] { "Touch a rail to move your player along it", "Your players kick the ball when they meet it", "Touches charge the super shot", "Score in the goal on the right" };
 		tutorial.steps_jp = new[] { "レールをタッチして選手を動かそう", "選手がボールに触れるとキックする", "タッチでスーパーシュートがたまる", "右のゴールに決めよう" };
@@ -252,6 +252,10 @@ public static class Scenes {
 		label.AddComponent<TextMesh>().text = text;
 		if (jpText != null) label.AddComponent<Translate>().jpText = jpText;
 		return label;
+	}
+
+	static TextMesh Text(string name, float x, float z, float y, string text) {
+		return Label(name, x, z, y, text, null).GetComponent(typeof(TextMesh)) as TextMesh;
 	}
 
 	static AudioSource Sound(string name, string clip, Transform parent = null) {

@@ -100,7 +100,7 @@ namespace UnityEngine {
 
 		// One step: bodies move by their velocity; colliders that begin to overlap get their messages.
 		internal static void Step() {
-			foreach (GameObject go in Engine.objects.ToArray()) {
+			foreach (GameObject go in Engine.objects) {
 				Rigidbody body = go.rigidbody;
 				if (go.live && body != null && !body.isKinematic) go.transform.position = go.transform.position + body.velocity * Time.fixedDeltaTime;
 			}
