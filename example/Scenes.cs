@@ -185,7 +185,7 @@ public static class Scenes {
 		string[] roles = { "Keeper", "Defender", "Striker" };
 		float[] rods = { -6.5f, -2.5f, 3.5f };
 		for (int n = 0; n < roles.Length; n++) {
-			PlayerMove player = Figure("Player " + roles[n], rods[n]).AddComponent<PlayerMove>();
+			PlayerMove player = Figure("Player", rods[n]).AddComponent<PlayerMove>();
 			player.ball = ball;
 			player.animCont = player.GetComponent(typeof(Animator)) as Animator;
 			GameObject rail = Make("Rail " + roles[n], rods[n], 0, 1);

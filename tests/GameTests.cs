@@ -115,7 +115,7 @@ public class GameTests {
 
 		Tap("Rail Striker 2");
 		Host.Wait(0.5f);
-		Assert.Equal(2, GameObject.Find("Player Striker").transform.position.z, 0.15);
+		Assert.Equal(2, Get<PlayerRail>("Rail Striker").player.transform.position.z, 0.15);
 		float z = GameObject.Find("CPU Striker").transform.position.z;
 		Host.Wait(1);
 		Assert.NotEqual(z, GameObject.Find("CPU Striker").transform.position.z);
@@ -189,7 +189,19 @@ public class GameTests {
 	public void TouchesChargeTheSuperShotThatKicksAlongTheArrow() {
 		StartMatch();
 		SuperShotButton shot = Get<SuperShotButton>("SuperShot");
-		for (int n = 0; n < 60 && !(shot.superShotCharged && Referee.gameIsActive); n++) Host.Wait(0.5f);
+		GameObject ball = GameObject.Find("Ball"), cpu = GameObject.Find("CPU Striker");
+		for (int n = 0; n <= shot.kickChargesNeeded; n++) {
+			ball.transform.position = cpu.transform.position - Vector3.right * 0.6f;
+			ball.rigidbody.velocity = Vector3.right * 5;
+			Host.Wait(0.06f);
+		}
+		Assert.False(shot.superShotCharged);
+		// The player follows the ball with every rail; only the player's own touches charge the shot.
+		for (int n = 0; n < 300 && !(shot.superShotCharged && Referee.gameIsActive); n++) {
+			string z = " " + ball.transform.position.z.ToString(System.Globalization.CultureInfo.InvariantCulture);
+			Tap("Rail Keeper" + z, "Rail Defender" + z, "Rail Striker" + z);
+			Host.Wait(0.1f);
+		}
 		Tap("SuperShot");
 		Assert.False(Referee.gameIsActive);
 		Assert.True(Get<Rigidbody>("Ball").isKinematic);

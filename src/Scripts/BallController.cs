@@ -50,7 +50,8 @@ public class BallController : MonoBehaviour {
 			kickSound.Play();
 		}else if(other.collider.CompareTag("Player")){
 			kickSound.Play();
-			if(lastKickWasPlayer == (other.collider.name == "Player"))
+			lastKickWasPlayer = other.collider.name == "Player";
+			if(lastKickWasPlayer)
 				superShot.AddCharge();
 		}
 	}
