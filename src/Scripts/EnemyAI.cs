@@ -69,10 +69,9 @@ public class EnemyAI : MonoBehaviour {
 		}
 		
 		if(Mathf.Abs(transform.position.z) > 3.5f){
-			float z = Mathf.Sign(transform.position.z) * 3.5f;
-			Vector3 ssad = transform.position;
-			ssad.z = z;
-			transform.position = ssad;
+			Vector3 position = transform.position;
+			position.z = Mathf.Sign(position.z) * 3.5f;
+			transform.position = position;
 			targetLookDir = ball.transform.position - transform.position;
 			targetLookDir.y = 0;
 		}
