@@ -9,8 +9,7 @@ public class StartMatch : MonoBehaviour {
 	public string sceneName;
 	
 	public void Start () {
-		if(MenuMusic.music.isPlaying);
-		else MenuMusic.music.Play();
+		if(!MenuMusic.music.isPlaying) MenuMusic.music.Play();
 	}
 	
 	public void OnClick () {
