@@ -14,17 +14,17 @@ public class TutorialButton : UnityEngine.MonoBehaviour {
     }
     
     public virtual void OnClick() {
-        if ((steps.Length > current + 1)) {
+        if (steps.Length > current + 1) {
             current++;
             tutText.text = steps[current];
-            if ((steps.Length == current + 1)) {
+            if (steps.Length == current + 1) {
                 butText.text = "Back To menu";
                 if (LanguageSetting.Japanese) {
                     butText.text = backToMenu_jp;
                 }
             }
         }
-        else if ((steps.Length <= current + 1)) {
+        else if (steps.Length <= current + 1) {
             UnityEngine.Application.LoadLevel("MainMenu");
         }
     }
