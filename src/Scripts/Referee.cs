@@ -74,7 +74,7 @@ public class Referee : MonoBehaviour {
 			matchClock += secondStep*Time.fixedDeltaTime;
 			int minutes = (int)matchClock / 60;
 			int seconds = (int)matchClock % 60;
-			timeMesh.text = "" + TwoDigits(minutes) + ":" + TwoDigits(seconds);
+			timeMesh.text = TwoDigits(minutes) + ":" + TwoDigits(seconds);
 		}
 		if(matchClock >= 90*60 && !matchEnded){
 			matchClock = 90*60;
